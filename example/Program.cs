@@ -17,9 +17,9 @@ namespace Example
 			server.Activate(new ApplicationAddInSite(inventorApp), true);
 
 			string sLine;
-			while ((sLine = Console.ReadLine()) != null && sLine.Trim() != "quit")
+			while ((sLine = Console.ReadLine()?.Trim()) != null && sLine != "quit")
 			{
-				string[] words = sLine.Trim().Split(' ');
+				string[] words = sLine.Split(' ');
 				if (words[0] == "run" && words.Length > 1)
 				{
 					NameValueMap context = inventorApp.TransientObjects.CreateNameValueMap();
@@ -32,7 +32,7 @@ namespace Example
 				}
 				else if (words[0] == "open" && words.Length > 1)
 				{
-					inventorApp.Documents.Open(sLine.Trim().Substring(5), true);
+					inventorApp.Documents.Open(sLine.Substring(5), true);
 				}
 				else if (words[0] == "close")
 				{

@@ -9,6 +9,8 @@ namespace InteractiveTutorial
 	/// </summary>
 	internal class TutorialsApiHelper
 	{
+		internal readonly LwsPortsConfig MPortsConfig;
+
 		private readonly Application _mInventorApp;
 
 		internal TutorialsApiHelper(Application inventorApp)
@@ -19,8 +21,6 @@ namespace InteractiveTutorial
 			string sConfigPath = Path.Combine(Path.GetDirectoryName(sDllPath), "LwsPortsConfig.json");
 			this.MPortsConfig = JsonParser.Parse<LwsPortsConfig>(File.ReadAllText(sConfigPath));
 		}
-
-		internal LwsPortsConfig MPortsConfig { get; }
 
 		/// <summary>
 		/// The page on the LWS, without its trailing "/".
