@@ -256,84 +256,26 @@ namespace InteractiveTutorial
 			if (this._inventorApp != null)
 			{
 				// The file-access handler stays attached only while this method runs and is
-				// removed at the end.
+				// removed at the end, also when the step fails.
 				FileAccessEventsHandling fileAccessHandler = new FileAccessEventsHandling(this._inventorApp);
 				fileAccessHandler.Initialize(sSourceFilePath);
 
 				// MRU is off while the working copies open so they do not land in the recent-files
-				// list; it is switched back on afterwards.
+				// list; it is switched back on afterwards, also when the step fails.
 				this._inventorApp.MRUEnabled = false;
 
-				if (!WindowsAPIs.IsDirectoryExist(_mTargetDirectory))
+				try
 				{
-					WindowsAPIs.CreateDirectory(_mTargetDirectory);
-				}
+					if (!WindowsAPIs.IsDirectoryExist(_mTargetDirectory))
+					{
+						WindowsAPIs.CreateDirectory(_mTargetDirectory);
+					}
 
-				if (this._mTutorialDocument == null)
-				{
-					if (_mSourceDocType == DocumentTypeEnum.kPartDocumentObject)
+					if (this._mTutorialDocument == null)
 					{
-						// Example: folder C:\Work and name "Step" give C:\Work\Step.ipt.
-						string dest_path = _mTargetDirectory + "\\" + this._mTutorialDocName + ".ipt";
-						if (WindowsAPIs.IsFileExist(dest_path))
-						{
-							WindowsAPIs.SetFileAttributes(dest_path, System.IO.FileAttributes.Normal);
-						}
-						WindowsAPIs.CopyFile(sSourceFilePath, dest_path, true);
-						WindowsAPIs.SetFileAttributes(dest_path, System.IO.FileAttributes.Normal);
-						this._mTutorialDocument = this._inventorApp.Documents.Open(dest_path, true);
-					}
-					else if (_mSourceDocType == DocumentTypeEnum.kAssemblyDocumentObject)
-					{
-						OpenAssemblyStepFile(sSourceFilePath);
-					}
-					else if (_mSourceDocType == DocumentTypeEnum.kDrawingDocumentObject)
-					{
-						// Drawings keep their own extension because both .idw and .dwg map to the
-						// drawing type.
-						string extension = System.IO.Path.GetExtension(sSourceFilePath);
-						string dest_path = _mTargetDirectory + "\\" + this._mTutorialDocName + extension;
-						if (WindowsAPIs.IsFileExist(dest_path))
-						{
-							WindowsAPIs.SetFileAttributes(dest_path, System.IO.FileAttributes.Normal);
-						}
-						WindowsAPIs.CopyFile(sSourceFilePath, dest_path, true);
-						WindowsAPIs.SetFileAttributes(dest_path, System.IO.FileAttributes.Normal);
-						this._mTutorialDocument = this._inventorApp.Documents.Open(dest_path, true);
-					}
-					else if (_mSourceDocType == DocumentTypeEnum.kPresentationDocumentObject)
-					{
-						string dest_path = _mTargetDirectory + "\\" + this._mTutorialDocName + ".ipn";
-						if (WindowsAPIs.IsFileExist(dest_path))
-						{
-							WindowsAPIs.SetFileAttributes(dest_path, System.IO.FileAttributes.Normal);
-						}
-						WindowsAPIs.CopyFile(sSourceFilePath, dest_path, true);
-						WindowsAPIs.SetFileAttributes(dest_path, System.IO.FileAttributes.Normal);
-						this._mTutorialDocument = this._inventorApp.Documents.Open(dest_path, true);
-					}
-				}
-				else if (sSourceFilePath != this._mCurrentStepFilePath)
-				{
-					// Handlers are detached from the old document first, because the document
-					// object may change before they are attached again below.
-					this.MDocEvents.OnActivate -= this.MDocumentEventsSinkOnActivateEventDelegate;
-					this.MDocEvents.OnDeactivate -= this.MDocumentEventsSinkOnDeactivateEventDelegate;
-					this.MDocEvents.OnClose -= this.MDocumentEventsSinkOnCloseEventDelegate;
-
-					// A flush is only used when the document type is unchanged and is not a
-					// drawing; every other case closes and reopens.
-					if (_mSourceDocType == ((Document)_mTutorialDocument).DocumentType && 
-						_mSourceDocType != DocumentTypeEnum.kDrawingDocumentObject)
-					{
-						FlushTutorialDocument(sSourceFilePath);
-					}
-					else if (_mSourceDocType != DocumentTypeEnum.kUnknownDocumentObject)
-					{
-						this.CloseTutorialDocument();
-
 						if (_mSourceDocType == DocumentTypeEnum.kPartDocumentObject)
 						{
+							// Example: folder C:\Work and name "Step" give C:\Work\Step.ipt.
 							string dest_path = _mTargetDirectory + "\\" + this._mTutorialDocName + ".ipt";
 							if (WindowsAPIs.IsFileExist(dest_path))
 							{
@@ -341,15 +283,16 @@ namespace InteractiveTutorial
 							}
 							WindowsAPIs.CopyFile(sSourceFilePath, dest_path, true);
 							WindowsAPIs.SetFileAttributes(dest_path, System.IO.FileAttributes.Normal);
-
 							this._mTutorialDocument = this._inventorApp.Documents.Open(dest_path, true);
 						}
 						else if (_mSourceDocType == DocumentTypeEnum.kAssemblyDocumentObject)
 						{
-							this.OpenAssemblyStepFile(sSourceFilePath);
+							OpenAssemblyStepFile(sSourceFilePath);
 						}
 						else if (_mSourceDocType == DocumentTypeEnum.kDrawingDocumentObject)
 						{
+							// Drawings keep their own extension because both .idw and .dwg map to the
+							// drawing type.
 							string extension = System.IO.Path.GetExtension(sSourceFilePath);
 							string dest_path = _mTargetDirectory + "\\" + this._mTutorialDocName + extension;
 							if (WindowsAPIs.IsFileExist(dest_path))
@@ -358,45 +301,111 @@ namespace InteractiveTutorial
 							}
 							WindowsAPIs.CopyFile(sSourceFilePath, dest_path, true);
 							WindowsAPIs.SetFileAttributes(dest_path, System.IO.FileAttributes.Normal);
-
 							this._mTutorialDocument = this._inventorApp.Documents.Open(dest_path, true);
 						}
-						else if (_mSourceDocType == DocumentTypeEnum.kPresentationDocumentObject)
+						else if (_mSourceDocType == DocumentTypeEnum.kPresentationDocumentObject || _mSourceDocType == DocumentTypeEnum.kDesignElementDocumentObject)
 						{
-							string dest_path = _mTargetDirectory + "\\" + this._mTutorialDocName + ".ipn";
+							string dest_path = _mTargetDirectory + "\\" + this._mTutorialDocName + System.IO.Path.GetExtension(sSourceFilePath);
 							if (WindowsAPIs.IsFileExist(dest_path))
 							{
 								WindowsAPIs.SetFileAttributes(dest_path, System.IO.FileAttributes.Normal);
 							}
 							WindowsAPIs.CopyFile(sSourceFilePath, dest_path, true);
 							WindowsAPIs.SetFileAttributes(dest_path, System.IO.FileAttributes.Normal);
-
 							this._mTutorialDocument = this._inventorApp.Documents.Open(dest_path, true);
 						}
 					}
-
-					if (MWebBrowserDockableWindow != null)
+					else if (sSourceFilePath != this._mCurrentStepFilePath)
 					{
-						MWebBrowserDockableWindow.Visible = true;
+						// Handlers are detached from the old document first, because the document
+						// object may change before they are attached again below.
+						this.MDocEvents.OnActivate -= this.MDocumentEventsSinkOnActivateEventDelegate;
+						this.MDocEvents.OnDeactivate -= this.MDocumentEventsSinkOnDeactivateEventDelegate;
+						this.MDocEvents.OnClose -= this.MDocumentEventsSinkOnCloseEventDelegate;
+
+						// A flush is only used when the document type is unchanged and is not a
+						// drawing; every other case closes and reopens.
+						if (_mSourceDocType == ((Document)_mTutorialDocument).DocumentType && 
+							_mSourceDocType != DocumentTypeEnum.kDrawingDocumentObject)
+						{
+							FlushTutorialDocument(sSourceFilePath);
+						}
+						else if (_mSourceDocType != DocumentTypeEnum.kUnknownDocumentObject)
+						{
+							this.CloseTutorialDocument();
+
+							if (_mSourceDocType == DocumentTypeEnum.kPartDocumentObject)
+							{
+								string dest_path = _mTargetDirectory + "\\" + this._mTutorialDocName + ".ipt";
+								if (WindowsAPIs.IsFileExist(dest_path))
+								{
+									WindowsAPIs.SetFileAttributes(dest_path, System.IO.FileAttributes.Normal);
+								}
+								WindowsAPIs.CopyFile(sSourceFilePath, dest_path, true);
+								WindowsAPIs.SetFileAttributes(dest_path, System.IO.FileAttributes.Normal);
+
+								this._mTutorialDocument = this._inventorApp.Documents.Open(dest_path, true);
+							}
+							else if (_mSourceDocType == DocumentTypeEnum.kAssemblyDocumentObject)
+							{
+								this.OpenAssemblyStepFile(sSourceFilePath);
+							}
+							else if (_mSourceDocType == DocumentTypeEnum.kDrawingDocumentObject)
+							{
+								string extension = System.IO.Path.GetExtension(sSourceFilePath);
+								string dest_path = _mTargetDirectory + "\\" + this._mTutorialDocName + extension;
+								if (WindowsAPIs.IsFileExist(dest_path))
+								{
+									WindowsAPIs.SetFileAttributes(dest_path, System.IO.FileAttributes.Normal);
+								}
+								WindowsAPIs.CopyFile(sSourceFilePath, dest_path, true);
+								WindowsAPIs.SetFileAttributes(dest_path, System.IO.FileAttributes.Normal);
+
+								this._mTutorialDocument = this._inventorApp.Documents.Open(dest_path, true);
+							}
+							else if (_mSourceDocType == DocumentTypeEnum.kPresentationDocumentObject || _mSourceDocType == DocumentTypeEnum.kDesignElementDocumentObject)
+							{
+								string dest_path = _mTargetDirectory + "\\" + this._mTutorialDocName + System.IO.Path.GetExtension(sSourceFilePath);
+								if (WindowsAPIs.IsFileExist(dest_path))
+								{
+									WindowsAPIs.SetFileAttributes(dest_path, System.IO.FileAttributes.Normal);
+								}
+								WindowsAPIs.CopyFile(sSourceFilePath, dest_path, true);
+								WindowsAPIs.SetFileAttributes(dest_path, System.IO.FileAttributes.Normal);
+
+								this._mTutorialDocument = this._inventorApp.Documents.Open(dest_path, true);
+							}
+						}
+
+						if (MWebBrowserDockableWindow != null)
+						{
+							MWebBrowserDockableWindow.Visible = true;
+						}
+					}
+
+					// Recorded even when no document was opened, so the next call with the same path
+					// is treated as already loaded.
+					this._mCurrentStepFilePath = sSourceFilePath;
+
+					if (this._mTutorialDocument != null)
+					{
+						// Events are taken from whichever document is now open, since the flush may
+						// have replaced _mTutorialDocument; detached first, so the same step loaded
+						// again does not attach them twice.
+						this.MDocEvents = ((Document)this._mTutorialDocument).DocumentEvents;
+						this.MDocEvents.OnClose -= this.MDocumentEventsSinkOnCloseEventDelegate;
+						this.MDocEvents.OnActivate -= this.MDocumentEventsSinkOnActivateEventDelegate;
+						this.MDocEvents.OnDeactivate -= this.MDocumentEventsSinkOnDeactivateEventDelegate;
+						this.MDocEvents.OnClose += this.MDocumentEventsSinkOnCloseEventDelegate;
+						this.MDocEvents.OnActivate += this.MDocumentEventsSinkOnActivateEventDelegate;
+						this.MDocEvents.OnDeactivate += this.MDocumentEventsSinkOnDeactivateEventDelegate;
 					}
 				}
-
-				this._inventorApp.MRUEnabled = true;
-
-				// Recorded even when no document was opened, so the next call with the same path
-				// is treated as already loaded.
-				this._mCurrentStepFilePath = sSourceFilePath;
-
-				if (this._mTutorialDocument != null)
+				finally
 				{
-					// Events are taken from whichever document is now open, since the flush may
-					// have replaced _mTutorialDocument.
-					this.MDocEvents = ((Document)this._mTutorialDocument).DocumentEvents;
-					this.MDocEvents.OnClose += this.MDocumentEventsSinkOnCloseEventDelegate;
-					this.MDocEvents.OnActivate += this.MDocumentEventsSinkOnActivateEventDelegate;
-					this.MDocEvents.OnDeactivate += this.MDocumentEventsSinkOnDeactivateEventDelegate;
+					this._inventorApp.MRUEnabled = true;
+					fileAccessHandler.RemoveHandler();
 				}
-				fileAccessHandler.RemoveHandler();
 			}
 		}
 

@@ -187,6 +187,8 @@ namespace InteractiveTutorial.Tests
 				File.Delete(MTargetDir);
 			}
 			Assert.Equal(2, this.Count("open "));
+			Assert.True(this._mApp.MRUEnabled);
+			Assert.Null(this._mApp.FileAccessEvents.OnFileResolution);
 		}
 
 		[Fact]
@@ -205,10 +207,12 @@ namespace InteractiveTutorial.Tests
 			this.Load(sStep);
 			this._mApp.Documents.ActiveDocument.Close(false);
 			this.Load(sStep);
+			this.Load(sStep);
 			Assert.Equal(2, this.Count("open "));
 
 			this._mApp.Documents.Open(this.Step("other.ipt"), true);
 			Assert.False(this.Helper.MWebBrowserDockableWindow.Visible);
+			Assert.Equal(1, this.Count("pane hidden"));
 			this._mApp.Documents.ActiveDocument.Close(false);
 			Assert.True(this.Helper.MWebBrowserDockableWindow.Visible);
 		}
