@@ -209,9 +209,8 @@ namespace InteractiveTutorial
 					OnLoadStep(ref sSourceFilePath);
 				}
 			}
-			catch (Exception err)
+			catch (Exception)
 			{
-				string message = err.Message;
 				System.Windows.Forms.MessageBox.Show(Properties.TutorialAddinResources.ErrorOpeningFile);
 			}
 		}
@@ -502,8 +501,7 @@ namespace InteractiveTutorial
 				if (BInAddCommandMarker)
 				{
 					TutorialEventsHandlerObject.SendCommandMarker(wrapper);
-					HandlingCodeEnum controlReturnCode = HandlingCodeEnum.kEventHandled;
-					context.Add("HandlingCode", controlReturnCode);
+					context.Add("HandlingCode", HandlingCodeEnum.kEventHandled);
 					BInAddCommandMarker = false;
 					return;
 				}
