@@ -33,7 +33,7 @@ namespace InteractiveTutorial
 		private DocumentTypeEnum _mSourceDocType;
 
 		/// <summary>
-		/// name of the TurorialWindow
+		/// internal name of the tutorial window
 		/// </summary>
 		private readonly string _mWebBrowserDockableInternalName;
 		private readonly string _mTitle;
@@ -164,12 +164,12 @@ namespace InteractiveTutorial
 			}
 		}
 
-		public void ShowModelBrowserIndicator(string sCmdIndicator)
+		public void ShowModelBrowserIndicator(string sBrowserIndicator)
 		{
 			try
 			{
 				if (_inventorApp != null)
-                    _inventorApp.TutorialsManager.ShowTutorialBrowserIndicator(sCmdIndicator);
+                    _inventorApp.TutorialsManager.ShowTutorialBrowserIndicator(sBrowserIndicator);
 			}
 			catch
 			{

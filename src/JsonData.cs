@@ -220,10 +220,10 @@ namespace InteractiveTutorial
 		/// </summary>
 		public static string Stringify(object jsonObject)
 		{
-			using (var sourceStream = new MemoryStream())
+			using (var outputStream = new MemoryStream())
 			{
-				new DataContractJsonSerializer(jsonObject.GetType()).WriteObject(sourceStream, jsonObject);
-				return Encoding.UTF8.GetString(sourceStream.ToArray());
+				new DataContractJsonSerializer(jsonObject.GetType()).WriteObject(outputStream, jsonObject);
+				return Encoding.UTF8.GetString(outputStream.ToArray());
 			}
 		}
 	}
